@@ -238,6 +238,8 @@ public class BusController : MonoBehaviour
 		GoogleMobileAd.OnRewardedVideoLoaded += HandleOnRewardedVideoLoaded;
 		GoogleMobileAd.OnRewardedVideoAdClosed += HandleOnRewardedVideoAdClosed;
 		GoogleMobileAd.LoadRewardedVideo ();
+
+		ActiveCurBusStop();
 	}
 
 	void OnDisable()

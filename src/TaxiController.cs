@@ -317,6 +317,11 @@ public class TaxiController : MonoBehaviour {
 					newArrowTarget = carPathControl.linePositions[lng-1];
 					arrow.rotation = Quaternion.Lerp(arrow.rotation, Quaternion.LookRotation(carPathControl.linePositions[1]-arrow.position), 8 * Time.deltaTime);
 					labTarif3Value.text = Vector3.Distance(player.position, newArrowTarget).ToString("N0")+" m";
+					// Arrived: the finish point goes and the trip is paid.
+					if(Vector3.Distance(player.position, newArrowTarget) < 5f){
+						Destroy(arrowTarget.gameObject);
+						FinishTaxiWork();
+					}
 				}
 			break;
 			
@@ -431,8 +436,8 @@ public class TaxiController : MonoBehaviour {
 		id4 = -1;
 		
 		// A band that is empty is skipped and the next non-empty farther band fills the slot, so
-		// order slots are packed from id1 downward. If m4 is empty where it is sampled,
-		// Random.Range returns 0 and indexing the empty array throws.
+		// order slots are packed from id1 downward. An empty farther band is not sampled and its
+		// slot stays -1.
 		if(m1.Length > 0){
 			int rand1 = Random.Range(0, m1.Length);
 			id1 = m1[rand1];
@@ -442,9 +447,11 @@ public class TaxiController : MonoBehaviour {
 				if(m3.Length > 0){
 					int rand3 = Random.Range(0, m3.Length);
 					id3 = m3[rand3];
-					int rand4 = Random.Range(0, m4.Length);
-					id4 = m4[rand4];
-				}else{
+					if(m4.Length > 0){
+						int rand4 = Random.Range(0, m4.Length);
+						id4 = m4[rand4];
+					}
+				}else if(m4.Length > 0){
 					int rand4 = Random.Range(0, m4.Length);
 					id3 = m4[rand4];
 				}
@@ -452,7 +459,7 @@ public class TaxiController : MonoBehaviour {
 				if(m3.Length > 0){
 					int rand2 = Random.Range(0, m3.Length);
 					id2 = m3[rand2];
-				}else{
+				}else if(m4.Length > 0){
 					int rand3 = Random.Range(0, m4.Length);
 					id2 = m4[rand3];
 				}

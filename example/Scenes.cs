@@ -90,8 +90,11 @@ public static partial class Host
 		new GameObject("SoundPlayer", typeof(AudioSource), typeof(SoundPlayer)).GetComponent<SoundPlayer>().clips = new[] { new AudioClip { name = "hit" } };
 
 		GameObject bus = new GameObject("BusAI", typeof(RCC_CarControllerV3), typeof(Animation), typeof(CarPath));
-		Box(bus, "Bus", 3, 3, 10, false);
+		Box(bus, "Bus", 3, 3, 10, true);
 		BusAI ai = bus.AddComponent<BusAI>();
+		ai.spriteCircle = Off(new GameObject("spriteCircle"));
+		ai.spriteFillAmontCircle = Add<UISprite>("spriteFillAmontCircle");
+		ai.spriteFillAmontCircle.fillAmount = 0;
 		ai.vhod = At("vhod", 1.5f, 0, 3, bus.transform);
 		ai.vihod = At("vihod", 1.5f, 0, -3, bus.transform);
 		ai.vihod.localRotation = Quaternion.Euler(0, 90, 0);

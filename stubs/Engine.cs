@@ -358,13 +358,13 @@ namespace UnityEngine
 			if (obj.destroyed)
 				return;
 			GameObject go = obj as GameObject;
-			if (go == null)
+			if (ReferenceEquals(go, null))
 			{
 				Component c = (Component)obj;
-				c.destroyed = true;
 				MonoBehaviour b = c as MonoBehaviour;
-				if (b != null && b.isOn)
+				if (!ReferenceEquals(b, null) && b.isOn)
 					Call(b, "OnDisable");
+				c.destroyed = true;
 				c.gameObject.components.Remove(c);
 				return;
 			}

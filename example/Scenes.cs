@@ -45,9 +45,8 @@ public static partial class Host
 		shop.sprNight = At("sprNight", 50, -100, 0);
 		shop.sprNeHvataet = Off(new GameObject("sprNeHvataet"));
 		shop.objDayNightSelect = Off(new GameObject("objDayNightSelect"));
-		shop.labLoading = new GameObject("labLoading", typeof(UILabel), typeof(MigLabel));
 		Add<MoneyLabelControl>().withDollar = true;
-		Add<TransletedNeHvataet>();
+		Add<TransletedNeHvataet>().labPlusMoney = new GameObject("labPlusMoney", typeof(UILabel), typeof(MigLabel)).GetComponent<UILabel>();
 
 		GarazhCarsControl cars = Add<GarazhCarsControl>();
 		cars.mainPath = "Cars/";

@@ -78,6 +78,8 @@ public static partial class Host
 			case "load":
 				int index = Array.IndexOf(SceneNames, w[1]);
 				Load(index >= 0 ? index : int.Parse(w[1]));
+				// The player sees the scene after its first step, once its Start methods have run.
+				Loop.RunStep();
 				break;
 			case "wait":
 				Loop.Run(float.Parse(w[1], CultureInfo.InvariantCulture));

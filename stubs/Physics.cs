@@ -44,7 +44,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public float distance;
 	}
 
 	public static class Physics
@@ -59,7 +58,7 @@ namespace UnityEngine
 				float near = 0, far = maxDistance;
 				if (Slab(origin.x, d.x, c.Min.x, c.Max.x, ref near, ref far) && Slab(origin.y, d.y, c.Min.y, c.Max.y, ref near, ref far)
 					&& Slab(origin.z, d.z, c.Min.z, c.Max.z, ref near, ref far))
-					hits.Add(new RaycastHit { collider = c, distance = near });
+					hits.Add(new RaycastHit { collider = c });
 			}
 			return hits.ToArray();
 		}

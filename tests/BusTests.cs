@@ -186,6 +186,7 @@ public class BusTests
 		Transform arrow = Game.Find("arrowTform").transform;
 		Assert.Equal(213.42f, arrow.localPosition.x, 2);
 		Assert.Equal(-171.83f, arrow.localPosition.y, 2);
+		Assert.Equal(-192.96f, Game.Find("targetTform").transform.localPosition.y, 2);
 		bus.mapContr.typeLocation = 1;
 		Game.Find("BusAI").transform.position = new Vector3(-6, 0, 9);
 		Game.Wait(0.02f);

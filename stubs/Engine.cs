@@ -101,7 +101,7 @@ namespace UnityEngine
 		/// <summary>Calls the named method, of any access, on every behaviour of this object.</summary>
 		public void SendMessage(string methodName, object value = null)
 		{
-			int calls = components.OfType<MonoBehaviour>().Count(b => Loop.Call(b, methodName, value));
+			int calls = components.OfType<MonoBehaviour>().ToArray().Count(b => Loop.Call(b, methodName, value));
 			if (calls == 0)
 				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
 		}
@@ -111,10 +111,8 @@ namespace UnityEngine
 	{
 		public GameObject gameObject;
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } }
 		public bool CompareTag(string tag) { return gameObject.tag == tag; }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 	}
 
 	public class Behaviour : Component

@@ -6,8 +6,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Starts each test from a fresh game: empty prefs, no ads, English, a seeded random, and
-/// the scene the host builds.</summary>
+/// <summary>Starts each test from a fresh game: empty prefs, no ads, English, invariant number
+/// formats, a seeded random, and the scene the host builds.</summary>
 public static class Game
 {
 	public static StringWriter Log;
@@ -20,6 +20,7 @@ public static class Game
 
 	public static void Reset(SystemLanguage language = SystemLanguage.English)
 	{
+		System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
 		PlayerPrefs.DeleteAll();
 		Application.systemLanguage = language;
 		Time.timeScale = 1;

@@ -285,12 +285,13 @@ namespace UnityEngine
 			Each(all, "Update");
 			Each(all, "LateUpdate");
 			foreach (var c in coroutines.ToArray())
-				if (!c.Key.gameObject.activeInHierarchy || !c.Value.MoveNext())
+				if (!c.Key || !c.Key.gameObject.activeInHierarchy || !c.Value.MoveNext())
 					coroutines.Remove(c);
 			foreach (var i in invokes.Where(i => i.Value.Value <= Time.time).ToArray())
 			{
 				invokes.Remove(i);
-				Call(i.Key, i.Value.Key);
+				if (i.Key)
+					Call(i.Key, i.Value.Key);
 			}
 			foreach (AsyncOperation load in loads.ToArray())
 				load.Advance();
@@ -377,8 +378,8 @@ namespace UnityEngine
 			objects.Remove(go);
 		}
 
-		/// <summary>Copies an object with its children and the public fields of their components;
-		/// references inside the copied hierarchy point at the copies.</summary>
+		/// <summary>Copies an object with its children and the public fields of their components,
+		/// arrays as new arrays; references inside the copied hierarchy point at the copies.</summary>
 		internal static GameObject Clone(GameObject original, Transform parent)
 		{
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
@@ -401,10 +402,10 @@ namespace UnityEngine
 			copy.SetActive(original.activeSelf);
 			map[original] = copy;
 			map[original.transform] = copy.transform;
+			copy.transform.parent = parent;
 			copy.transform.localPosition = original.transform.localPosition;
 			copy.transform.localRotation = original.transform.localRotation;
 			copy.transform.localScale = original.transform.localScale;
-			copy.transform.parent = parent;
 			foreach (Component c in original.components.Where(c => !(c is Transform)))
 				map[c] = copy.Attach(c.GetType());
 			foreach (Transform child in original.transform.children)
@@ -418,7 +419,7 @@ namespace UnityEngine
 			if (!ReferenceEquals(o, null))
 				return map.ContainsKey(o) ? map[o] : o;
 			Array a = value as Array;
-			if (a == null || !typeof(Object).IsAssignableFrom(a.GetType().GetElementType()))
+			if (a == null)
 				return value;
 			Array copy = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
 			for (int i = 0; i < a.Length; i++)
@@ -427,7 +428,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>Overlapping enabled boxes, one of them a trigger, send OnTriggerEnter, then
-		/// OnTriggerStay each step, then OnTriggerExit, to the behaviours of both objects.</summary>
+		/// OnTriggerStay each step, then OnTriggerExit, to the behaviours of both objects, disabled
+		/// ones too.</summary>
 		static void Triggers()
 		{
 			Collider[] all = Colliders().ToArray();
@@ -445,9 +447,9 @@ namespace UnityEngine
 
 		static void Touch(Tuple<Collider, Collider> pair, string message)
 		{
-			foreach (MonoBehaviour b in pair.Item1.gameObject.components.OfType<MonoBehaviour>().Where(b => b.isOn).ToArray())
+			foreach (MonoBehaviour b in pair.Item1.gameObject.components.OfType<MonoBehaviour>().Where(b => b.awoken).ToArray())
 				Call(b, message, pair.Item2);
-			foreach (MonoBehaviour b in pair.Item2.gameObject.components.OfType<MonoBehaviour>().Where(b => b.isOn).ToArray())
+			foreach (MonoBehaviour b in pair.Item2.gameObject.components.OfType<MonoBehaviour>().Where(b => b.awoken).ToArray())
 				Call(b, message, pair.Item1);
 		}
 

@@ -117,6 +117,8 @@ namespace UnityEngine
 		public static Quaternion LookRotation(Vector3 forward)
 		{
 			Vector3 f = forward.normalized;
+			if (f == Vector3.zero)
+				return identity;
 			Vector3 r = Vector3.Cross(Vector3.up, f).normalized;
 			if (r == Vector3.zero)
 				return Euler(f.y > 0 ? -90 : 90, 0, 0);

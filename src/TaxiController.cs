@@ -317,8 +317,9 @@ public class TaxiController : MonoBehaviour {
 					newArrowTarget = carPathControl.linePositions[lng-1];
 					arrow.rotation = Quaternion.Lerp(arrow.rotation, Quaternion.LookRotation(carPathControl.linePositions[1]-arrow.position), 8 * Time.deltaTime);
 					labTarif3Value.text = Vector3.Distance(player.position, newArrowTarget).ToString("N0")+" m";
-					// Arrived: the finish point goes and the trip is paid.
-					if(Vector3.Distance(player.position, newArrowTarget) < 5f){
+					// Arrived: the finish point goes and the trip is paid. The finish is read from
+					// targetPosition, which is current even before the path is rebuilt.
+					if(Vector3.Distance(player.position, targetPosition) < 5f){
 						Destroy(arrowTarget.gameObject);
 						FinishTaxiWork();
 					}

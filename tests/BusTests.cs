@@ -49,6 +49,7 @@ public class BusTests
 		Assert.Equal(stops[1].position, bus.carPathControl.target);
 
 		int paying = ServeStop(stops[1]);
+		Assert.InRange(paying, 1, 3);
 		Assert.Equal(1000 + 20 * paying, Game.Money);
 		Assert.False(Game.Active("redArrows"));
 
@@ -142,6 +143,7 @@ public class BusTests
 		Assert.True(Game.Active("pauseWindow"));
 		Game.Find("NGameMenu").SendMessage("OnResumeButton_Click");
 		Assert.Equal(1, Time.timeScale);
+		Assert.False(Game.Active("pauseWindow"));
 
 		Advertisement.ready = ShowResult.Failed;
 		bus.RemontPlusWatchVideo_Click();
@@ -154,6 +156,11 @@ public class BusTests
 		bus.ZpPlusWatchVideo_Click();
 		Game.Wait(0.02f);
 		Assert.Equal(350, Game.Money);
+
+		Game.Find("NGameMenu").SendMessage("OnGarageButton_Click");
+		Assert.Equal(1, Time.timeScale);
+		Game.Wait(0.02f);
+		Assert.Contains("the game loads scene 2", Game.Log.ToString());
 	}
 
 	[Fact]

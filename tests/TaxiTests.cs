@@ -50,9 +50,9 @@ public class TaxiTests
 	public void TheListFollowsTheTaxiAndHidesEveryEmptySlot()
 	{
 		LoadTaxi(0);
-		Game.Find("player").transform.position = new Vector3(0, 0, -350);
+		Game.Find("player").transform.position = new Vector3(0, 0, -320);
 		Game.Wait(10);
-		Assert.Equal("150m.", Game.Text("labChoose1"));
+		Assert.Equal("180m.", Game.Text("labChoose1"));
 		Assert.StartsWith("4", Game.Text("labChoose2"));
 		Assert.False(Game.Active("labChoose3") || Game.Active("labChoose4"));
 	}
@@ -63,6 +63,8 @@ public class TaxiTests
 		TaxiController taxi = LoadTaxi(0, 1000);
 		float fare = Fare(Game.Text("labDoZyav1"));
 		Game.Find("TaxiController").SendMessage("GetWork_Click");
+		Game.Wait(1);
+		Assert.Equal(new Vector3(0, 0, 100), taxi.arrowTarget.position);
 		Game.Find("player").transform.position = new Vector3(0, 0, 95);
 		Game.Wait(4);
 		Assert.Equal(TaxiController.WorkState.DriveToFinish, taxi.wstate);
@@ -75,6 +77,7 @@ public class TaxiTests
 		Game.Find("player").transform.position = finish.transform.position + new Vector3(0, 0, -3);
 		Game.Wait(0.1f);
 		Assert.Equal(TaxiController.WorkState.Disable, taxi.wstate);
+		Assert.Empty(taxi.carPathControl.linePositions);
 		Assert.False(finish);
 		Assert.InRange(Game.Money, 999 + fare, 1000 + fare);
 		Assert.Equal(1, taxi.adInterstetial.shows);

@@ -91,8 +91,18 @@ public class TramTests
 		Assert.False(Game.Get<BusPassengerAI>().goToDoor);
 		tram.SetSpeed(0);
 		Place(tram, 60);
-		Assert.True(Game.Get<BusPassengerAI>().goToDoor);
-		Game.Wait(12);
+		BusPassengerAI first = Game.Get<BusPassengerAI>();
+		Assert.True(first.goToDoor);
+		Assert.Contains(first.cur_target, tram.GetComponent<TramAI>().vhodi);
+		string route = first.cur_target.gameObject.name;
+		for (int i = 0; i < 1000 && first; i++)
+		{
+			if (!route.EndsWith(first.cur_target.gameObject.name))
+				route += " " + first.cur_target.gameObject.name;
+			Game.Wait(0.02f);
+		}
+		Assert.EndsWith(" secondP secondP2", route);
+		Game.Wait(8);
 		Assert.Null(Game.Find("BusPassengerAI"));
 		Assert.Equal("3", Game.Text("labPerevezValue"));
 		Assert.Equal(1045, Game.Money);

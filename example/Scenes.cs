@@ -294,10 +294,13 @@ public static partial class Host
 				Type t = f.FieldType;
 				if (f.DeclaringType.Assembly != typeof(GameInfo).Assembly || f.GetValue(c) != null || !typeof(UnityEngine.Object).IsAssignableFrom(t))
 					continue;
-				GameObject go = t == typeof(AudioClip) ? null : new GameObject(f.Name);
 				if (t == typeof(AudioClip))
+				{
 					f.SetValue(c, new AudioClip { name = f.Name });
-				else if (t == typeof(GameObject))
+					continue;
+				}
+				GameObject go = new GameObject(f.Name);
+				if (t == typeof(GameObject))
 					f.SetValue(c, go);
 				else if (t == typeof(Transform))
 					f.SetValue(c, go.transform);

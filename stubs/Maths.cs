@@ -101,7 +101,11 @@ namespace UnityEngine
 		{
 			get
 			{
-				double ex = Math.Asin(Mathf.Clamp(-2 * (y * z - w * x), -1, 1));
+				float sinX = Mathf.Clamp(-2 * (y * z - w * x), -1, 1);
+				double ex = Math.Asin(sinX);
+				if (Math.Abs(sinX) > 0.99999f)
+					// Pitched straight up or down the turns about y and z are one: all of it is y.
+					return new Vector3(Degrees(ex), Degrees(Math.Atan2(2 * (w * y - x * z), 1 - 2 * (y * y + z * z))), 0);
 				double ey = Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
 				double ez = Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
 				return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));

@@ -1,5 +1,6 @@
 // Stand-in for the ad services, not rebuilt: no ad is ever ready unless a test's own call makes
 // one ready and chooses how it ends; with none ready, Show reports Failed and nothing is granted.
+// The interstitial only counts its shows and names each on the console.
 using System;
 using UnityEngine;
 
@@ -50,5 +51,9 @@ public static class GoogleMobileAd
 public class AdMobBannerInterstitial : MonoBehaviour
 {
 	public int shows;
-	public void ShowBanner() { shows++; }
+	public void ShowBanner()
+	{
+		shows++;
+		Console.WriteLine("ad: interstitial shown");
+	}
 }

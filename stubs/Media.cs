@@ -1,5 +1,7 @@
 // Stand-in for the game engine's animation, sound and light components (UnityEngine): they keep
-// what the game sets on them and play nothing; a sound counts as playing for its clip's length.
+// what the game sets on them and play nothing; a sound counts as playing for its clip's length, and
+// the clip that starts is named on the console.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -38,8 +40,11 @@ namespace UnityEngine
 		public bool isPlaying { get { return playing != null && (loop || Time.time < started + playing.length); } }
 		public void Play() { PlayOneShot(clip); }
 
+		/// <summary>Says which clip starts, as the player would hear it.</summary>
 		public void PlayOneShot(AudioClip sound)
 		{
+			if (sound)
+				Console.WriteLine("sound: " + sound.name);
 			playing = sound;
 			started = Time.time;
 		}

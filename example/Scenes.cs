@@ -104,6 +104,7 @@ public static partial class Host
 		map.STOs = new[] { At("STO1", -60, 10, 0) };
 
 		BusController bc = Add<BusController>();
+		bc.uisprShtrafi = Transparent("uisprShtrafi");
 		bc.carPathControl = bus.GetComponent<CarPath>();
 		bc.mapContr = map;
 		bc.marsrut1 = Stops("marsrut1", -1);
@@ -156,6 +157,7 @@ public static partial class Host
 
 		TaxiController tc = Add<TaxiController>();
 		tc.player = taxi.transform;
+		tc.uisprShtrafi = Transparent("uisprShtrafi");
 		tc.carPathControl = taxi.GetComponent<CarPath>();
 		tc.mapContr = map;
 		tc.passengerPrefab = Loop.Asset(new GameObject("passenger", typeof(PassengersControl)));
@@ -179,6 +181,7 @@ public static partial class Host
 		ai.vhodi = new[] { Door(tram, "door1", 4), Door(tram, "door2", -4) };
 		PenaltyController penalties = tram.AddComponent<PenaltyController>();
 		penalties.tramMove = tram.GetComponent<TramMove>();
+		penalties.uisprShtrafi = Transparent("uisprShtrafi");
 		penalties.penalty1 = 100;
 		penalties.penalty2 = 150;
 		penalties.penalty3 = 200;
@@ -273,6 +276,14 @@ public static partial class Host
 		box.size = new Vector3(x, y, z);
 		box.isTrigger = trigger;
 		return box;
+	}
+
+	/// <summary>A fine's sprite: clear until the fine fades it in.</summary>
+	static UISprite Transparent(string name)
+	{
+		UISprite sprite = Add<UISprite>(name);
+		sprite.alpha = 0;
+		return sprite;
 	}
 
 	static GameObject Off(GameObject go)

@@ -1,13 +1,18 @@
 // The host: stands in for the engine's player. It builds a scene as its inspector would have set
 // it, starts it, steps it, and delivers what a player does from typed commands.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 public static partial class Host
 {
 	public static readonly string[] SceneNames = { "splash", "menu", "garage", "bus", "taxi", "tram", "roads" };
+	/// <summary>How far each finger on the screen moves in a step, and what the fingers pressed.</summary>
+	static Vector2[] drags = new Vector2[0];
+	static List<KeyValuePair<EventTrigger, int>> pressed = new List<KeyValuePair<EventTrigger, int>>();
 
 	static Host()
 	{
@@ -52,7 +57,14 @@ public static partial class Host
 		if (widget is UISprite)
 			s += ", fill " + ((UISprite)widget).fillAmount.ToString(CultureInfo.InvariantCulture);
 		if (widget)
-			s += ", alpha " + widget.alpha.ToString("0.##", CultureInfo.InvariantCulture);
+			s += ", alpha " + widget.alpha.ToString("0.##", CultureInfo.InvariantCulture) + ", aspect " + widget.keepAspectRatio + (widget.enabled ? "" : ", hidden");
+		if (Math.Abs(go.transform.rotation.w) < 0.9999999f)
+			s += ", rotation " + go.transform.eulerAngles;
+		if (go.transform.localScale != Vector3.one)
+			s += ", scale " + go.transform.localScale;
+		AudioSource audio = go.GetComponent<AudioSource>();
+		if (audio && audio.volume != 1)
+			s += ", volume " + audio.volume.ToString("0.##", CultureInfo.InvariantCulture);
 		return s;
 	}
 
@@ -82,17 +94,35 @@ public static partial class Host
 				Loop.RunStep();
 				break;
 			case "wait":
-				Loop.Run(float.Parse(w[1], CultureInfo.InvariantCulture));
+				for (int step = 0; step < Math.Round(Number(w[1]) / Loop.Step); step++)
+				{
+					Loop.RunStep();
+					Drag();
+				}
+				break;
+			case "touch":
+				Touch(w);
+				break;
+			case "screen":
+				Screen.width = int.Parse(w[1]);
+				Screen.height = int.Parse(w[2]);
 				break;
 			case "call":
 			case "move":
+			case "slide":
 			case "show":
 				if (!go)
 					Console.WriteLine("host: no object " + w[1]);
 				else if (w[0] == "call")
 					go.SendMessage(w[2], w.Length > 3 ? w[3] : null);
 				else if (w[0] == "move")
+				{
 					go.transform.position = new Vector3(Number(w[2]), Number(w[3]), Number(w[4]));
+					if (w.Length > 5)
+						go.transform.rotation = Quaternion.Euler(0, Number(w[5]), 0);
+				}
+				else if (w[0] == "slide")
+					go.GetComponent<UIProgressBar>().value = Number(w[2]);
 				else
 					Console.WriteLine(Show(go));
 				break;
@@ -103,6 +133,45 @@ public static partial class Host
 	}
 
 	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	/// <summary>Lifts the fingers on the screen, releasing what they pressed, then puts down one
+	/// for each X Y DX DY given: it presses the event trigger whose rect it comes down in.</summary>
+	static void Touch(string[] w)
+	{
+		foreach (var p in pressed.Where(p => p.Key))
+			p.Key.OnPointerUp(new PointerEventData { pointerId = p.Value });
+		pressed.Clear();
+		int count = (w.Length - 1) / 4;
+		Input.touches = new Touch[count];
+		drags = new Vector2[count];
+		for (int i = 0; i < count; i++)
+		{
+			Input.touches[i] = new Touch { fingerId = i, position = new Vector2(Number(w[4 * i + 1]), Number(w[4 * i + 2])), phase = TouchPhase.Began };
+			drags[i] = new Vector2(Number(w[4 * i + 3]), Number(w[4 * i + 4]));
+		}
+		Vector3[] corners = new Vector3[4];
+		foreach (Touch finger in Input.touches)
+			foreach (GameObject go in Loop.Objects.Where(g => g.activeInHierarchy && g.transform is RectTransform && g.GetComponent<EventTrigger>()).ToArray())
+			{
+				((RectTransform)go.transform).GetWorldCorners(corners);
+				Vector2 at = finger.position;
+				if (at.x < corners[0].x || at.x > corners[2].x || at.y < corners[0].y || at.y > corners[2].y)
+					continue;
+				pressed.Add(new KeyValuePair<EventTrigger, int>(go.GetComponent<EventTrigger>(), finger.fingerId));
+				go.GetComponent<EventTrigger>().OnPointerDown(new PointerEventData { pointerId = finger.fingerId });
+			}
+	}
+
+	/// <summary>After a step, each finger moves by its drag.</summary>
+	static void Drag()
+	{
+		for (int i = 0; i < Input.touches.Length; i++)
+		{
+			Input.touches[i].phase = TouchPhase.Moved;
+			Input.touches[i].deltaPosition = drags[i];
+			Input.touches[i].position = new Vector2(Input.touches[i].position.x + drags[i].x, Input.touches[i].position.y + drags[i].y);
+		}
+	}
 
 	public static void Main()
 	{

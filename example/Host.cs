@@ -94,11 +94,7 @@ public static partial class Host
 				Loop.RunStep();
 				break;
 			case "wait":
-				for (int step = 0; step < Math.Round(Number(w[1]) / Loop.Step); step++)
-				{
-					Loop.RunStep();
-					Drag();
-				}
+				Loop.Run(Number(w[1]), Drag);
 				break;
 			case "touch":
 				Touch(w);
@@ -150,15 +146,17 @@ public static partial class Host
 			drags[i] = new Vector2(Number(w[4 * i + 3]), Number(w[4 * i + 4]));
 		}
 		Vector3[] corners = new Vector3[4];
+		EventTrigger[] triggers = Loop.Objects.Where(g => g.activeInHierarchy && g.transform is RectTransform)
+			.Select(g => g.GetComponent<EventTrigger>()).Where(t => t).ToArray();
 		foreach (Touch finger in Input.touches)
-			foreach (GameObject go in Loop.Objects.Where(g => g.activeInHierarchy && g.transform is RectTransform && g.GetComponent<EventTrigger>()).ToArray())
+			foreach (EventTrigger trigger in triggers)
 			{
-				((RectTransform)go.transform).GetWorldCorners(corners);
+				((RectTransform)trigger.transform).GetWorldCorners(corners);
 				Vector2 at = finger.position;
 				if (at.x < corners[0].x || at.x > corners[2].x || at.y < corners[0].y || at.y > corners[2].y)
 					continue;
-				pressed.Add(new KeyValuePair<EventTrigger, int>(go.GetComponent<EventTrigger>(), finger.fingerId));
-				go.GetComponent<EventTrigger>().OnPointerDown(new PointerEventData { pointerId = finger.fingerId });
+				pressed.Add(new KeyValuePair<EventTrigger, int>(trigger, finger.fingerId));
+				trigger.OnPointerDown(new PointerEventData { pointerId = finger.fingerId });
 			}
 	}
 

@@ -264,10 +264,15 @@ namespace UnityEngine
 				Sync(go);
 		}
 
-		public static void Run(float seconds)
+		/// <summary>Runs the steps of that many seconds; afterStep, where given, follows each.</summary>
+		public static void Run(float seconds, Action afterStep = null)
 		{
 			for (int i = 0; i < Math.Round(seconds / Step); i++)
+			{
 				RunStep();
+				if (afterStep != null)
+					afterStep();
+			}
 		}
 
 		public static void RunStep()

@@ -19,11 +19,19 @@ public class RoadTests
 	}
 
 	[Fact]
-	public void LanesLieOnOneSideOfTheirEdgeAtTheirOffsets()
+	public void LanesLieOnOneSideOfTheirEdgeAtTheirOffsetsAndAnEmptyLinkSlotIsSkipped()
 	{
 		Game.Load(6);
 		Edge edge = Point("A").links[0];
 		Assert.Same(Point("A"), edge.from);
+		GameObject added = new GameObject("G");
+		added.SetActive(false);
+		WayPoint g = added.AddComponent<WayPoint>();
+		g.linkedWayPoints = new System.Collections.Generic.List<Transform> { null, Point("A").transform };
+		g.links = new System.Collections.Generic.List<Edge> { new Edge { to = Point("A") } };
+		added.SetActive(true);
+		Assert.Contains(added.transform, Point("A").linkedWayPoints);
+		Assert.Same(g, g.links[0].from);
 		Assert.Equal(2, edge.Lines.Count);
 		Assert.Equal(new Vector3(-60, 0, -61.4f), edge.Lines[0].start);
 		Assert.Equal(new Vector3(0, 0, -63.8f), edge.Lines[1].end);
@@ -49,10 +57,16 @@ public class RoadTests
 	}
 
 	[Fact]
-	public void WithNoRouteTheSearchReportsItAndStops()
+	public void WithNoRouteTheSearchReportsItAndGivesAnInvalidEmptyPath()
 	{
 		Game.Load(6);
-		Assert.Throws<OverflowException>(() => RoadSystem.GetPathQuick(Point("A"), Point("F")));
+		Path path = RoadSystem.GetPathQuick(Point("A"), Point("F"));
 		Assert.Contains("PATH DOES NOT EXIST", Game.Log.ToString());
+		foreach (Path empty in new[] { path, RoadSystem.GetPathQuickLoop(Point("A"), Point("C"), Point("F")), RoadSystem.GetPathQuickLoop(Point("A"), Point("A")) })
+		{
+			Assert.Empty(empty.PathWayPoints);
+			Assert.Empty(empty.PathEdges);
+			Assert.False(empty.valid);
+		}
 	}
 }

@@ -158,8 +158,9 @@ namespace CustomRoadNavigation {
 				//start & end
 				
 			}
-			// n waypoints give n - 1 edges; e.g. 4 waypoints, 3 edges.
-			pathEdges = new Edge[PathWayPoints.Length - 1];
+			// n waypoints give n - 1 edges; e.g. 4 waypoints, 3 edges. With no route to end there
+			// are neither, and the path is not valid.
+			pathEdges = new Edge[Mathf.Max (0, PathWayPoints.Length - 1)];
 
 
 			for (int i = 0; i < pathEdges.Length; i++) {
@@ -171,7 +172,7 @@ namespace CustomRoadNavigation {
 			// wraps.
 			CheckType ();
 			
-			valid = true;
+			valid = pathWayPoints.Length > 0;
 
 		}
 
@@ -192,13 +193,13 @@ namespace CustomRoadNavigation {
 			
 						CheckType ();
 						
-						valid = true;
+						valid = pathWayPoints.Length > 0;
 			
 		}
 
 		void CheckType()
 		{
-			if (RoadSystem.CheckLink (pathWayPoints [pathWayPoints.Length - 1], pathWayPoints [0])) {
+			if (pathWayPoints.Length > 0 && RoadSystem.CheckLink (pathWayPoints [pathWayPoints.Length - 1], pathWayPoints [0])) {
 				pathType = PathTypes.Loop;
 			} else {
 				pathType = PathTypes.OneWay;
@@ -272,6 +273,12 @@ namespace CustomRoadNavigation {
 					
 					// The index wraps so the final leg runs from the last point back to the first.
 					tempPath = GetPathQuickTwoPoints(wPoints[i] ,wPoints[(i+1)%wPoints.Length]);
+					// A leg with no route leaves no loop, so the path gets no waypoints.
+					if(tempPath.Length == 0)
+					{
+						finalPath.Clear();
+						break;
+					}
 					foreach(WayPoint wp in tempPath)
 					{
 						// A leg starts where the previous one ended; skipping the repeat keeps
@@ -286,7 +293,10 @@ namespace CustomRoadNavigation {
 			}
 
 			//Its a loop so we need to remove the last item
-			finalPath.RemoveAt (finalPath.Count - 1);  
+			if(finalPath.Count > 0)
+			{
+				finalPath.RemoveAt (finalPath.Count - 1);  
+			}
 
 			
 		    // CalcLoopEdges adds the closing edge itself, which is why the repeated start was

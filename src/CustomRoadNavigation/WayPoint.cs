@@ -101,8 +101,12 @@ public class WayPoint : MonoBehaviour {
 			//need to make sure all connections add back back to this node
 			if (linkedWayPoints != null) {
 				// Each listed transform must carry a WayPoint; the missing back reference is added
-				// to that neighbour.
+				// to that neighbour. An empty slot is skipped.
 				foreach (Transform t in linkedWayPoints) {
+					if(t == null)
+					{
+						continue;
+					}
 					WayPoint wp = t.GetComponent<WayPoint> ();
 					if(wp.linkedWayPoints == null)
 					{
@@ -147,6 +151,10 @@ public class WayPoint : MonoBehaviour {
 
 				Edge nextLink;
 				foreach (Transform t in linkedWayPoints) {
+					if(t == null)
+					{
+						continue;
+					}
 					nextLink = new Edge();
 
 					nextLink.from = this;

@@ -85,10 +85,10 @@ public class BusExitPassengerAI : MonoBehaviour {
 				// Pushes the controller down each step to keep the passenger on the ground.
 				cahrContr.Move(Vector3.down * 3f);
 
-				Walk();
-
 				if(goWalk == true)
 				{
+					Walk();
+
 					if((_tform.position - wayPoints[curWP].position).sqrMagnitude <= 1f)
 					{
 						// Stops after reaching index 4, so wayPoints needs at least five entries.

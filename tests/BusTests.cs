@@ -171,6 +171,9 @@ public class BusTests
 		GameObject pass = Game.Find("BusExitPassengerAI");
 		Assert.True(Vector3.Distance(pass.transform.position, new Vector3(26, 0, 9)) <= 1);
 		Assert.InRange(pass.GetComponent<Animator>().GetInteger("typeIdle"), 1, 3);
+		Vector3 idle = pass.transform.position;
+		Game.Wait(0.02f);
+		Assert.Equal(idle, pass.transform.position);
 
 		Game.Find("BusAI").transform.position = pass.transform.position;
 		Game.Wait(0.04f);

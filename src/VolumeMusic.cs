@@ -9,8 +9,8 @@ public class VolumeMusic : MonoBehaviour
     void Start()
     {
         uiscrbar = gameObject.GetComponent<UIScrollBar>();
-        // A missing key returns 0, which replaces the 0.5 default.
-        startMusicVolume = PlayerPrefs.GetFloat("musicVolume");
+        // A missing key keeps the 0.5 default.
+        startMusicVolume = PlayerPrefs.GetFloat("musicVolume", startMusicVolume);
         uiscrbar.value = startMusicVolume;
     }
 

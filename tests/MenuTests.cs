@@ -33,6 +33,7 @@ public class MenuTests
 		Game.Find("NMenu").SendMessage("OnSettingsButton_Click");
 		Game.Wait(0.1f);
 		Assert.True(Game.Active("labType") && Game.Active("ButType"));
+		Assert.Equal(0.5f, Game.Get<AudioSource>("sourceMainMusic").volume);
 		Assert.Equal("Tilt", Game.Text("l_but_contr"));
 		foreach (string type in new[] { "Arrows", "Rudder", "Tilt" })
 		{

@@ -18,7 +18,7 @@ public static class Helpers {
 		return vector;
 	}
 
-	public static void Clamp (this Vector3 vector, float magnitude)
+	public static void Clamp (ref this Vector3 vector, float magnitude)
 	{
 		if (magnitude < 0f)
 		{

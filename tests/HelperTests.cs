@@ -89,5 +89,8 @@ public class HelperTests
 		Assert.Equal(5, new Vector3(3, 9, 4).PlaneDistance(Vector3.zero), 5);
 		Assert.Equal(2.5f, new Vector3(3, 0, 4).Clamped(2.5f).magnitude, 5);
 		Assert.Equal(new Vector3(3, 0, 4), new Vector3(3, 0, 4).Clamped(-1));
+		Vector3 clamped = new Vector3(3, 0, 4);
+		clamped.Clamp(2.5f);
+		Assert.Equal(2.5f, clamped.magnitude, 5);
 	}
 }

@@ -473,7 +473,7 @@ public class TaxiController : MonoBehaviour {
 				if(m3.Length > 0){
 					int rand1 = Random.Range(0, m3.Length);
 					id1 = m3[rand1];
-				}else{
+				}else if(m4.Length > 0){
 					int rand1 = Random.Range(0, m4.Length);
 					id1 = m4[rand1];
 				}

@@ -104,7 +104,7 @@
 				
 				y = ClampAngle (y, 5, 20);
 				// Yaw is held within 30 degrees either side of the pivot's heading.
-				x = ClampAngle (x, pivotInsdie.eulerAngles.y - 30, pivotInsdie.eulerAngles.y + 30);
+				x = pivotInsdie.eulerAngles.y + Mathf.Clamp (Mathf.DeltaAngle (pivotInsdie.eulerAngles.y, x), -30, 30);
 				
 				
 				Quaternion rotation = Quaternion.Euler (y, x, 0);

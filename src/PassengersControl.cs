@@ -10,6 +10,10 @@ public class PassengersControl : MonoBehaviour {
 	public float speedWalk = 1.5f;
 
 	void FixedUpdate () {
+		// Only the passenger of the order being served comes; a cancelled one waits until it goes.
+		if(TaxiController.Instance.wstate != TaxiController.WorkState.FindPassenger || TaxiController.Instance.arrowTarget != transform){
+			return;
+		}
 		float dist = Vector3.Distance(transform.position, _target.position);
 		if(dist < distanceNear){
 			transform.LookAt(_target.position);

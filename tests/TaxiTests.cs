@@ -39,8 +39,10 @@ public class TaxiTests
 		Game.Find("TaxiController").SendMessage("CanselZakaz_Click");
 		Game.Wait(0.04f);
 		Assert.True(Game.Active("chooseWindow"));
+		Game.Find("player").transform.position = passenger.transform.position + new Vector3(0, 0, 5);
 		Game.Wait(5);
 		Assert.False(passenger);
+		Assert.Equal(TaxiController.WorkState.Disable, taxi.wstate);
 
 		LoadTaxi(1);
 		Assert.InRange(Fare(Game.Text("labDoZyav1")), day * 1.5f - 1, day * 1.5f + 1);

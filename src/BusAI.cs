@@ -21,7 +21,7 @@ public class BusAI : MonoBehaviour {
 	public GameObject pedikiExitPrefab;
 
 	private RaycastHit[] hits;
-	private int ghg;
+	private int checkBSHits;
 	private bool toiStoronoi;
 
 	private  Collider curColl;
@@ -63,15 +63,15 @@ public class BusAI : MonoBehaviour {
 				// The stop counts as on the door side only if a ray 10 units forward from the exit
 				// door hits something tagged checkBS.
 				hits = Physics.RaycastAll(vihod.position, vihod.forward, 10);
-				ghg = 0;
+				checkBSHits = 0;
 				for(int i = 0; i < hits.Length; i++)
 				{ 
 					if(hits[i].collider.CompareTag("checkBS"))
 					{
-						ghg++;
+						checkBSHits++;
 					}
 				}
-				if(ghg > 0)
+				if(checkBSHits > 0)
 				{
 					toiStoronoi = true;
 

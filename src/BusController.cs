@@ -97,7 +97,7 @@ public class BusController : MonoBehaviour
 
 	private int numBus;
 
-	private int zzzppp;
+	private int zarplata;
 
 	//Route check 02.09.17*************************************
 	[HideInInspector]
@@ -111,19 +111,18 @@ public class BusController : MonoBehaviour
 	{
 		// The stored value flips between 0 and 1 on every load, so routes 1 and 2 alternate. For
 		// example, a stored 0 becomes 1, which gives route 2.
-		int cc = PlayerPrefs.GetInt("numberRoute");
-		if(cc == 0)
+		int storedRoute = PlayerPrefs.GetInt("numberRoute");
+		if(storedRoute == 0)
 		{
-			cc = 1;
+			storedRoute = 1;
 		}
 		else
 		{
-			cc = 0;
+			storedRoute = 0;
 		}
-		PlayerPrefs.SetInt("numberRoute", cc);
+		PlayerPrefs.SetInt("numberRoute", storedRoute);
 
-		int xx = PlayerPrefs.GetInt("numberRoute");
-		marsrut = xx + 1;
+		marsrut = storedRoute + 1;
 
 		if(marsrut == 1)
 		{
@@ -206,14 +205,14 @@ public class BusController : MonoBehaviour
 		if(itsVillage == true)
 		{
 			// A village adds 65%, truncated. A price of 20 gives 20 + 13 = 33.
-			plusCash = ticketPrices[numBus] + (int)((float)ticketPrices[numBus] * 0.65f);
+			plusCash = ticketPrices[numBus] + (int)(ticketPrices[numBus] * 0.65f);
 		}
 
 		Debug.Log("Real ticket price = " + plusCash.ToString());
 		//End Route check 02.09.17**********************************
 
 
-		zzzppp = GameInfo.Instance.zarplats[numBus];
+		zarplata = GameInfo.Instance.zarplats[numBus];
 
 		goUp2 = true;
 		curColorPlus2 = uisprShtrafi.color;
@@ -326,10 +325,9 @@ public class BusController : MonoBehaviour
 		if(clickingToWatch2 == true)
 		{
 			clickingToWatch2 = false;
-			int pz = GameInfo.Instance.zarplats[numBus];
-			pz = pz / 2;
+			int halfZarplata = GameInfo.Instance.zarplats[numBus] / 2;
 			int currMoney = SPlayerPrefs.GetInt("SMoney");
-			currMoney += pz;
+			currMoney += halfZarplata;
 			SPlayerPrefs.SetInt("SMoney", currMoney);
 			MoneyLabelControl.Instance.UpdateFromPrefs();
 		}
@@ -467,11 +465,11 @@ public class BusController : MonoBehaviour
 			{
 				currCheck = 0;
 				PlayerPrefs.SetInt("CheckZP", currCheck);
-				labZpValue.text = zzzppp.ToString() + " $";
+				labZpValue.text = zarplata.ToString() + " $";
 				sprPlusZP.SetActive(true);
 			
 				int currMoney = SPlayerPrefs.GetInt("SMoney");
-				currMoney += zzzppp;
+				currMoney += zarplata;
 				SPlayerPrefs.SetInt("SMoney", currMoney);
 				MoneyLabelControl.Instance.UpdateFromPrefs();
 			}

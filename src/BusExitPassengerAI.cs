@@ -33,7 +33,7 @@ public class BusExitPassengerAI : MonoBehaviour {
 	private int typeIdle = 0;
 
 	private Transform cur_trans;
-	private Vector3 ipanii_vector;
+	private Vector3 yawAngles;
 
 
 	private int curWP = 0;
@@ -144,12 +144,12 @@ public class BusExitPassengerAI : MonoBehaviour {
 		
 		// Only the yaw from LookAt is kept, so the body never tilts toward a higher or lower
 		// waypoint.
-		ipanii_vector.x = 0;
-		ipanii_vector.y = cur_trans.eulerAngles.y;
-		ipanii_vector.z = 0;
+		yawAngles.x = 0;
+		yawAngles.y = cur_trans.eulerAngles.y;
+		yawAngles.z = 0;
 		
 		
-		_tform.eulerAngles = ipanii_vector;
+		_tform.eulerAngles = yawAngles;
 		
 		
 		Vector3 forward = _tform.TransformDirection(Vector3.forward);

@@ -36,14 +36,14 @@ public class BusPassengerAI : MonoBehaviour {
 
 	private int typeWalking = 0;
 
-	private bool check1 = false;
-	private bool check2 = false;
+	private bool toSecondP = false;
+	private bool toSecondP2 = false;
 
 
-	private int kkk = 0;
+	private int vhodIndex = 0;
 
 	private Transform cur_trans;
-	private Vector3 ipanii_vector;
+	private Vector3 yawAngles;
 	// Use this for initialization
 	void Start () 
 	{
@@ -54,8 +54,8 @@ public class BusPassengerAI : MonoBehaviour {
 
 		// The idle type is 1 to 3 and the animation speed is 0.7 to 1.5, so a crowd does not move
 		// in sync.
-		int aaa = Random.Range(1, 4);
-		_anim.SetInteger("typeIdle", aaa);
+		int typeIdle = Random.Range(1, 4);
+		_anim.SetInteger("typeIdle", typeIdle);
 		_anim.speed = Random.Range(0.7f, 1.5f);
 
 
@@ -122,12 +122,12 @@ public class BusPassengerAI : MonoBehaviour {
 
 		cur_trans.LookAt(cur_target.position);
 		
-		ipanii_vector.x = 0;
-		ipanii_vector.y = cur_trans.eulerAngles.y;
-		ipanii_vector.z = 0;
+		yawAngles.x = 0;
+		yawAngles.y = cur_trans.eulerAngles.y;
+		yawAngles.z = 0;
 		
 		
-		_tform.eulerAngles = ipanii_vector;
+		_tform.eulerAngles = yawAngles;
 		
 		
 		Vector3 forward = _tform.TransformDirection(Vector3.forward);
@@ -140,21 +140,21 @@ public class BusPassengerAI : MonoBehaviour {
 		// A squared distance of 1 or less means within 1 unit.
 		if((_tform.position - cur_target.position).sqrMagnitude <= 1f)
 		{
-			if(check1 == false)
+			if(toSecondP == false)
 			{
-				check1 = true;
+				toSecondP = true;
 
 				// Uses the same entrance picked in GetTargetFromTram, which must have children
 				// named secondP and secondP2.
-				cur_target = curTram.GetComponent<TramAI>().vhodi[kkk].FindChild("secondP");
+				cur_target = curTram.GetComponent<TramAI>().vhodi[vhodIndex].FindChild("secondP");
 			}
 			else
 			{
-				if(check2 == false)
+				if(toSecondP2 == false)
 				{
-					check2 = true;
+					toSecondP2 = true;
 
-					cur_target = curTram.GetComponent<TramAI>().vhodi[kkk].FindChild("secondP2");
+					cur_target = curTram.GetComponent<TramAI>().vhodi[vhodIndex].FindChild("secondP2");
 				}
 				else
 				{
@@ -171,14 +171,14 @@ public class BusPassengerAI : MonoBehaviour {
 
 
 	/// <summary>
-	/// Must run before goToDoor is set. The maximum is excluded, so kkk is a valid index into
+	/// Must run before goToDoor is set. The maximum is excluded, so vhodIndex is a valid index into
 	/// vhodi.
 	/// </summary>
 	public void GetTargetFromTram()
 	{
 		Transform[] trVhodi = curTram.GetComponent<TramAI>().vhodi;
-		kkk = UnityEngine.Random.Range(0, trVhodi.Length);
-		cur_target = trVhodi[kkk];
+		vhodIndex = UnityEngine.Random.Range(0, trVhodi.Length);
+		cur_target = trVhodi[vhodIndex];
 
 	}
 

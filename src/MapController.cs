@@ -30,8 +30,8 @@
 		int numMig1;
 		int numMig2;
 
-		float fege1;
-		float fege2;
+		float migScale1;
+		float migScale2;
 		Vector3 curVec1;
 		Vector3 curVec2;
 
@@ -72,22 +72,22 @@
 					}
 				} else {
 					if (napr1) {
-						if (fege1 < 3f) {
-							fege1 += Time.deltaTime * 3f;
+						if (migScale1 < 3f) {
+							migScale1 += Time.deltaTime * 3f;
 						} else {
 							napr1 = false;
 						}
 					} else {
-						if (fege1 > 1f) {
-							fege1 -= Time.deltaTime * 3f;
+						if (migScale1 > 1f) {
+							migScale1 -= Time.deltaTime * 3f;
 						} else {
 							napr1 = true;
 							numMig1 += 1;
 						}
 					}
-					curVec1.x = fege1;
-					curVec1.y = fege1;
-					curVec1.z = fege1;
+					curVec1.x = migScale1;
+					curVec1.y = migScale1;
+					curVec1.z = migScale1;
 					for (int i=0; i<AZSs.Length; i++) {
 						AZSs[i].localScale = curVec1;
 					}
@@ -102,22 +102,22 @@
 					}
 				} else {
 					if (napr2) {
-						if (fege2 < 3f) {
-							fege2 += Time.deltaTime * 3f;
+						if (migScale2 < 3f) {
+							migScale2 += Time.deltaTime * 3f;
 						} else {
 							napr2 = false;
 						}
 					} else {
-						if (fege2 > 1f) {
-							fege2 -= Time.deltaTime * 3f;
+						if (migScale2 > 1f) {
+							migScale2 -= Time.deltaTime * 3f;
 						} else {
 							napr2 = true;
 							numMig2 += 1;
 						}
 					}
-					curVec2.x = fege2;
-					curVec2.y = fege2;
-					curVec2.z = fege2;
+					curVec2.x = migScale2;
+					curVec2.y = migScale2;
+					curVec2.z = migScale2;
 					for (int i=0; i<STOs.Length; i++) {
 						STOs[i].localScale = curVec2;
 					}

@@ -5,13 +5,13 @@
 	/// </summary>
 	public class MigLabel : MonoBehaviour {
 
-		UILabel txx;
+		UILabel label;
 		float timeMig;
 		bool flag = true;
 		public float shag = 0.3f;
 
 		void Start () {
-			txx = GetComponent<UILabel>();
+			label = GetComponent<UILabel>();
 			timeMig = shag;
 		}
 
@@ -22,6 +22,6 @@
 				timeMig = shag;
 				flag = !flag;
 			}
-			txx.enabled = flag;
+			label.enabled = flag;
 		}
 	}

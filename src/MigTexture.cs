@@ -5,13 +5,13 @@
 	/// </summary>
 	public class MigTexture : MonoBehaviour {
 
-		UITexture txx;
+		UITexture texture;
 		float timeMig;
 		bool flag = true;
 		public float shag = 0.3f;
 		
 		void Start () {
-			txx = GetComponent<UITexture>();
+			texture = GetComponent<UITexture>();
 			timeMig = shag;
 		}
 		
@@ -22,6 +22,6 @@
 				timeMig = shag;
 				flag = !flag;
 			}
-			txx.enabled = flag;
+			texture.enabled = flag;
 		}
 	}

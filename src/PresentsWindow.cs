@@ -6,7 +6,7 @@ public class PresentsWindow : MonoBehaviour {
 	public UILabel labNameCompany;
 	public UILabel labPresents;
 
-	private bool flag=false;
+	private bool sceneLoading=false;
 	private float timerStart=3;
 	private SystemLanguage lang;
 
@@ -15,7 +15,7 @@ public class PresentsWindow : MonoBehaviour {
 		Time.timeScale = 1;
 		lang = Application.systemLanguage;
 
-		flag = false;
+		sceneLoading = false;
 		timerStart = 3;
 
 		sprPresent.SetActive (true);
@@ -39,9 +39,9 @@ public class PresentsWindow : MonoBehaviour {
 			}
 
 		}else{
-			// The flag keeps LoadScene to a single call.
-			if(!flag){
-				flag = true;
+			// sceneLoading keeps LoadScene to a single call.
+			if(!sceneLoading){
+				sceneLoading = true;
 				SceneManager.LoadScene(1);
 			}
 		}

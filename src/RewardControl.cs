@@ -33,16 +33,16 @@ public class RewardControl : MonoBehaviour
 	/// </summary>
 	public bool CheckRewardAd()
     {
-        bool rwd = false;
+        bool ready = false;
 
         if (Advertisement.IsReady() || GoogleMobileAd.IsRewardedVideoReady) {
-			rwd = true;
+			ready = true;
 		}
         else
         {
-            rwd = false;
+            ready = false;
         }
-        return rwd;
+        return ready;
     }
 
     /// <summary>

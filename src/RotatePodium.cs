@@ -7,7 +7,7 @@ public class RotatePodium : MonoBehaviour {
 	private float direction;
 	private Transform _tform;
 	private float dist;
-	private float sss;
+	private float swipeSum;
 	
 	// Use this for initialization
 	void Start () {
@@ -17,9 +17,9 @@ public class RotatePodium : MonoBehaviour {
 	void FixedUpdate () {
 		direction = mySwipe.input.x + 0.1f*Time.deltaTime;
 		_tform.eulerAngles = new Vector3(-90, dist, 0);
-		// sss sums swipe input plus a small drift, and dist eases toward -sss, so the podium lags
-		// behind the swipe.
-		sss +=  direction*speed;
-		dist= Mathf.Lerp(dist, -sss, Time.deltaTime);
+		// swipeSum sums swipe input plus a small drift, and dist eases toward -swipeSum, so the
+		// podium lags behind the swipe.
+		swipeSum +=  direction*speed;
+		dist= Mathf.Lerp(dist, -swipeSum, Time.deltaTime);
 	}
 }

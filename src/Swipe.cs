@@ -97,7 +97,7 @@ public class Swipe : MonoBehaviour
     /// Only a touch that begins inside the area is taken, and its finger is then tracked; the mouse
     /// is checked only when there are no touches.
     /// </summary>
-    bool GetInpusSource()
+    bool GetInputSource()
     {
         if (Input.touchCount > 0)
         {
@@ -130,25 +130,24 @@ public class Swipe : MonoBehaviour
         return false;
     }
 
-    public bool GetTouchByID(int id, out Touch xz)
+    public bool GetTouchByID(int id, out Touch found)
     {   // пустое касание возвращается, если не найдено совпадение
         if (Input.touchCount > 0)
         {
-            Touch[] tch = Input.touches;
-            foreach (Touch touch in tch)
+            foreach (Touch touch in Input.touches)
             {
                 if (touch.fingerId == id)
                 {
-                    xz = touch;
+                    found = touch;
                     return true;
                 }
             }
-            xz = empt;
+            found = empt;
             return false;
         }
         else
         {
-            xz = empt;
+            found = empt;
             return false;
         }
     }
@@ -160,7 +159,7 @@ public class Swipe : MonoBehaviour
 
     public void OnButtonPress(PointerEventData data)
     {
-        pressed = GetInpusSource();
+        pressed = GetInputSource();
         touchID = data.pointerId;
     }
 

@@ -13,16 +13,16 @@ public class TranslateTips : MonoBehaviour
 
         // Picked once in Awake. engPodskazki needs at least as many entries as rusPodskazki
         // because both use this index.
-        int vzt = Random.Range(0, rusPodskazki.Length);
+        int numTip = Random.Range(0, rusPodskazki.Length);
 
         if (languages == SystemLanguage.Russian)
         {
-            lab_Podskazka.text = rusPodskazki[vzt];
+            lab_Podskazka.text = rusPodskazki[numTip];
         }
 
         else
         {
-            lab_Podskazka.text = engPodskazki[vzt];
+            lab_Podskazka.text = engPodskazki[numTip];
         }
     }
 }

@@ -6,11 +6,11 @@ public class TypeCarModeToggle : MonoBehaviour
 
 	public UILabel labLevelDetail;
 
-    int lower; // 0 = symulacja, 1 = arcade, 2 = drift
+    int typeCarMode; // 0 = symulacja, 1 = arcade, 2 = drift
 
     void Start()
     {
-        lower = PlayerPrefs.GetInt ("TypeCarMode");
+        typeCarMode = PlayerPrefs.GetInt ("TypeCarMode");
     }
 
     /// <summary>
@@ -21,15 +21,15 @@ public class TypeCarModeToggle : MonoBehaviour
     {
         if (NMenu.Instance.State == NMenu.NMenuState.Settings)
         {
-			if(lower == 0)
+			if(typeCarMode == 0)
 			{
 				labLevelDetail.text = Localizator.Instanse.vivod["Sim"];
 			}
-			if(lower == 1)
+			if(typeCarMode == 1)
 			{
 				labLevelDetail.text = Localizator.Instanse.vivod["Arc"];
 			}
-			if(lower == 2)
+			if(typeCarMode == 2)
 			{
 				labLevelDetail.text = Localizator.Instanse.vivod["Drift"];
 			}
@@ -41,14 +41,14 @@ public class TypeCarModeToggle : MonoBehaviour
     /// </summary>
     public void Toogle_Click()
     {
-		if (lower == 0) { 
-			lower = 1;
+		if (typeCarMode == 0) { 
+			typeCarMode = 1;
 			PlayerPrefs.SetInt ("TypeCarMode", 1);}
-		else if (lower == 1) { 
-			lower = 2; 
+		else if (typeCarMode == 1) { 
+			typeCarMode = 2; 
 			PlayerPrefs.SetInt ("TypeCarMode", 2);}
 		else {
-			lower = 0;
+			typeCarMode = 0;
 			PlayerPrefs.SetInt ("TypeCarMode", 0);
 		}
     }

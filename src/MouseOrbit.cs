@@ -81,8 +81,7 @@
 				Quaternion rotation = Quaternion.Euler (y, x, 0);
 				
 				
-				Vector3 vector = new Vector3 (0.0f, 0.0f, -distance);
-				Vector3 position = rotation * vector + target.position;
+				Vector3 position = rotation * new Vector3 (0.0f, 0.0f, -distance) + target.position;
 				// Smoothed follow: each frame covers only cameraSpeed * deltaTime of the remaining
 				// gap.
 				_tform.position = Vector3.Lerp (_tform.position, position, cameraSpeed * Time.deltaTime);
@@ -110,8 +109,7 @@
 				Quaternion rotation = Quaternion.Euler (y, x, 0);
 				
 				// The camera sits 0.3 units ahead of the pivot along the view direction.
-				Vector3 vector = new Vector3 (0.0f, 0.0f, 0.3f);
-				Vector3 position = rotation * vector + pivotInsdie.position;
+				Vector3 position = rotation * new Vector3 (0.0f, 0.0f, 0.3f) + pivotInsdie.position;
 				_tform.position = Vector3.Lerp (_tform.position, position, cameraSpeed * Time.deltaTime);
 				_tform.rotation = rotation;
 

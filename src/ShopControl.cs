@@ -323,7 +323,6 @@ public class ShopControl : MonoBehaviour {
 
 	bool TestConnection()
 	{
-		bool testResult=true;
-		return testResult;
+		return true;
 	}
 }

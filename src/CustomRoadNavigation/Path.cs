@@ -343,9 +343,8 @@ namespace CustomRoadNavigation {
 			outPut.PathTree.AddItem (null, from);
 			
 			
-			// Despite its name, done stays true while the search should continue.
-			bool done = true;
-			while (done) {
+			bool searching = true;
+			while (searching) {
 				//process each node & compare branches with current
 				foreach (WayPoint current in searchList) {
 					//foreach branch in current node
@@ -360,7 +359,7 @@ namespace CustomRoadNavigation {
 							outPut.PathTree.AddItem(e.from, e.to);
 							if(e.to == to)
 							{
-								done = false;
+								searching = false;
 								
 								break;
 							}
@@ -380,10 +379,10 @@ namespace CustomRoadNavigation {
 				
 				nextSearchList.Clear();
 				// The frontier emptied without reaching to, so no route exists.
-				if(done && searchList.Count == 0)
+				if(searching && searchList.Count == 0)
 				{
 					Debug.LogError("PATH DOES NOT EXIST");
-					done = false;
+					searching = false;
 				}
 				
 				
@@ -399,7 +398,6 @@ namespace CustomRoadNavigation {
 		/// </summary>
 		public static bool GetLink(WayPoint from, WayPoint to, out Edge edge)
 		{
-			bool output = false;
 			edge = null;
 			if (from.links != null && from.links.Count > 0) {
 			
@@ -410,8 +408,7 @@ namespace CustomRoadNavigation {
 				}
 			}
 			}
-			output = (edge != null);
-			return output;
+			return (edge != null);
 		}
 
 		public static bool CheckLink(WayPoint from, WayPoint to)
@@ -452,8 +449,8 @@ namespace CustomRoadNavigation {
 			pathTree.AddItem(null,start);
 			
 			
-			bool done =true;
-			while(done)
+			bool searching =true;
+			while(searching)
 			{
 				//process each node & compare branches with current
 				foreach(WayPoint current in searchList )
@@ -470,7 +467,7 @@ namespace CustomRoadNavigation {
 							pathTree.AddItem(e.from, e.to);
 							if(e.to == end)
 							{
-								done = false;
+								searching = false;
 								break;
 							}
 							
@@ -489,9 +486,9 @@ namespace CustomRoadNavigation {
 				
 				nextSearchList.Clear();
 				// An unreachable end has no tree item, so the returned array is empty.
-				if(done && searchList.Count == 0)
+				if(searching && searchList.Count == 0)
 				{
-					done = false;
+					searching = false;
 				}
 				
 				

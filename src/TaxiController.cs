@@ -46,10 +46,10 @@ public class TaxiController : MonoBehaviour {
 	
 	public int choosenNumberZakaz;
 	private float[] distanceToPassPoints;
-	private int[] m1;
-	private int[] m2;
-	private int[] m3;
-	private int[] m4;
+	private int[] band1;
+	private int[] band2;
+	private int[] band3;
+	private int[] band4;
 	private int fin1;
 	private int fin2;
 	private int fin3;
@@ -367,7 +367,7 @@ public class TaxiController : MonoBehaviour {
 		// half the wage, matching the +50% bonus text.
 		if(clickingToWatch2){
 			clickingToWatch2 = false;
-			int plusMoney2 = (int)GameInfo.Instance.zarplats[numTaxi]/2;
+			int plusMoney2 = GameInfo.Instance.zarplats[numTaxi]/2;
 			int money2 = SPlayerPrefs.GetInt("SMoney");
 			money2 += plusMoney2;
 			SPlayerPrefs.SetInt("SMoney", money2);
@@ -384,29 +384,29 @@ public class TaxiController : MonoBehaviour {
 		for(int i = 0; i < spawnPassangPoints.Length; i++){
 			distanceToPassPoints[i] = Vector3.Distance(spawnPassangPoints[i].position, player.position);
 		}
-		int m1length = 0;
-		int m2length = 0;
-		int m3length = 0;
-		int m4length = 0;
+		int band1Length = 0;
+		int band2Length = 0;
+		int band3Length = 0;
+		int band4Length = 0;
 		for(int x = 0; x < distanceToPassPoints.Length; x++){
 			if(distanceToPassPoints[x] < 200){
-				m1length ++;
+				band1Length ++;
 			}
 			if(distanceToPassPoints[x] >= 200 && distanceToPassPoints[x] < 450){
-				m2length ++;
+				band2Length ++;
 			}
 			if(distanceToPassPoints[x] >= 450 && distanceToPassPoints[x] < 700){
-				m3length ++;
+				band3Length ++;
 			}
 			if(distanceToPassPoints[x] >= 700){
-				m4length ++;
+				band4Length ++;
 			}
 		}
 		
-		m1 = new int[m1length];
-		m2 = new int[m2length];
-		m3 = new int[m3length];
-		m4 = new int[m4length];
+		band1 = new int[band1Length];
+		band2 = new int[band2Length];
+		band3 = new int[band3Length];
+		band4 = new int[band4Length];
 		
 		int idx1 = 0;
 		int idx2 = 0;
@@ -414,19 +414,19 @@ public class TaxiController : MonoBehaviour {
 		int idx4 = 0;
 		for(int x = 0; x < distanceToPassPoints.Length; x++){
 			if(distanceToPassPoints[x] < 200){
-				m1[idx1] = x;
+				band1[idx1] = x;
 				idx1 ++;
 			}
 			if(distanceToPassPoints[x] >= 200 && distanceToPassPoints[x] < 450){
-				m2[idx2] = x;
+				band2[idx2] = x;
 				idx2 ++;
 			}
 			if(distanceToPassPoints[x] >= 450 && distanceToPassPoints[x] < 700){
-				m3[idx3] = x;
+				band3[idx3] = x;
 				idx3 ++;
 			}
 			if(distanceToPassPoints[x] >= 700){
-				m4[idx4] = x;
+				band4[idx4] = x;
 				idx4 ++;
 			}
 		}
@@ -439,43 +439,43 @@ public class TaxiController : MonoBehaviour {
 		// A band that is empty is skipped and the next non-empty farther band fills the slot, so
 		// order slots are packed from id1 downward. An empty farther band is not sampled and its
 		// slot stays -1.
-		if(m1.Length > 0){
-			int rand1 = Random.Range(0, m1.Length);
-			id1 = m1[rand1];
-			if(m2.Length > 0){
-				int rand2 = Random.Range(0, m2.Length);
-				id2 = m2[rand2];
-				if(m3.Length > 0){
-					int rand3 = Random.Range(0, m3.Length);
-					id3 = m3[rand3];
-					if(m4.Length > 0){
-						int rand4 = Random.Range(0, m4.Length);
-						id4 = m4[rand4];
+		if(band1.Length > 0){
+			int rand1 = Random.Range(0, band1.Length);
+			id1 = band1[rand1];
+			if(band2.Length > 0){
+				int rand2 = Random.Range(0, band2.Length);
+				id2 = band2[rand2];
+				if(band3.Length > 0){
+					int rand3 = Random.Range(0, band3.Length);
+					id3 = band3[rand3];
+					if(band4.Length > 0){
+						int rand4 = Random.Range(0, band4.Length);
+						id4 = band4[rand4];
 					}
-				}else if(m4.Length > 0){
-					int rand4 = Random.Range(0, m4.Length);
-					id3 = m4[rand4];
+				}else if(band4.Length > 0){
+					int rand4 = Random.Range(0, band4.Length);
+					id3 = band4[rand4];
 				}
 			}else{
-				if(m3.Length > 0){
-					int rand2 = Random.Range(0, m3.Length);
-					id2 = m3[rand2];
-				}else if(m4.Length > 0){
-					int rand3 = Random.Range(0, m4.Length);
-					id2 = m4[rand3];
+				if(band3.Length > 0){
+					int rand2 = Random.Range(0, band3.Length);
+					id2 = band3[rand2];
+				}else if(band4.Length > 0){
+					int rand3 = Random.Range(0, band4.Length);
+					id2 = band4[rand3];
 				}
 			}
 		}else{
-			if(m2.Length > 0){
-				int rand1 = Random.Range(0, m2.Length);
-				id1 = m2[rand1];
+			if(band2.Length > 0){
+				int rand1 = Random.Range(0, band2.Length);
+				id1 = band2[rand1];
 			}else{
-				if(m3.Length > 0){
-					int rand1 = Random.Range(0, m3.Length);
-					id1 = m3[rand1];
-				}else if(m4.Length > 0){
-					int rand1 = Random.Range(0, m4.Length);
-					id1 = m4[rand1];
+				if(band3.Length > 0){
+					int rand1 = Random.Range(0, band3.Length);
+					id1 = band3[rand1];
+				}else if(band4.Length > 0){
+					int rand1 = Random.Range(0, band4.Length);
+					id1 = band4[rand1];
 				}
 			}
 		}
@@ -542,36 +542,36 @@ public class TaxiController : MonoBehaviour {
 	/// navigation at it and switches to DriveToFinish.
 	/// </summary>
 	public void GenerateFinishPoint(){
-		int fin9;
+		int fin;
 		switch(choosenNumberZakaz){
-			case 0: fin9 = fin1;
+			case 0: fin = fin1;
 			// Stored in km so FinishTaxiWork can price the trip with the same formula as the order
 			// list.
 			zayavkaDistance = ras1/1000;
 			break;
 			
-			case 1: fin9 = fin2;
+			case 1: fin = fin2;
 			zayavkaDistance = ras2/1000;
 			break;
 			
-			case 2: fin9 = fin3;
+			case 2: fin = fin3;
 			zayavkaDistance = ras3/1000;
 			break;
 			
-			case 3: fin9 = fin4;
+			case 3: fin = fin4;
 			zayavkaDistance = ras4/1000;
 			break;
 			
-			default: fin9 = fin1;
+			default: fin = fin1;
 			zayavkaDistance = ras1/1000;
 			break;
 		}
 		
-		GameObject finishPoint = Instantiate(finishPointPrefab, spawnFinishPoints[fin9].position, spawnFinishPoints[fin9].rotation) as GameObject;
+		GameObject finishPoint = Instantiate(finishPointPrefab, spawnFinishPoints[fin].position, spawnFinishPoints[fin].rotation) as GameObject;
 		finishPoint.transform.parent = this.transform;
 		// Looks up a child named "targetPass" under the chosen finish point; it is null if that
 		// child is absent.
-		targetToPassenger = spawnFinishPoints[fin9].FindChild("targetPass");
+		targetToPassenger = spawnFinishPoints[fin].FindChild("targetPass");
 		
 		// Navigation target is snapped to the navmesh within 20 m; if none is found the previous
 		// target is kept.
@@ -717,11 +717,11 @@ public class TaxiController : MonoBehaviour {
 			WinMessagControl.Instance.ShowMessageAttetion("Go to your destination");
 		}
 	}
-	public void ShowMessage3(int mmm){
+	public void ShowMessage3(int earned){
 		if(language == SystemLanguage.Russian){
-			WinMessagControl.Instance.ShowMessageAttetion("Перевозка завершена! Заработано: " + mmm + " $");
+			WinMessagControl.Instance.ShowMessageAttetion("Перевозка завершена! Заработано: " + earned + " $");
 		}else{
-			WinMessagControl.Instance.ShowMessageAttetion("Complete! Earned: " + mmm + " $ ");
+			WinMessagControl.Instance.ShowMessageAttetion("Complete! Earned: " + earned + " $ ");
 		}
 	}
 	

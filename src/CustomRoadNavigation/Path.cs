@@ -316,7 +316,7 @@ namespace CustomRoadNavigation {
 
 			Path outPut = new Path (from, to);
 
-			if(@from == to)
+			if(from == to)
 			{
 				outPut.CalcPath();
 				//already there no need to tree search
@@ -327,14 +327,14 @@ namespace CustomRoadNavigation {
 
 
 			List<WayPoint> searchList = new List<WayPoint> ();
-			searchList.Add (@from);
+			searchList.Add (from);
 			
 			List<WayPoint> nextSearchList = new List<WayPoint> ();
 			
 			List<WayPoint> completedPaths = new List<WayPoint> ();
 			// Marked when first discovered, so each waypoint enters the tree once under its
 			// first-found parent.
-			completedPaths.Add (@from);
+			completedPaths.Add (from);
 			
 			
 			
